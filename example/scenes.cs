@@ -22,9 +22,11 @@ public static class scenes
             rocket.tag = rocket.name;
             rocket.AddComponent<Rigidbody2D>().gravityScale = 0f;      //pushed, not falling
             rocket.AddComponent<BoxCollider2D>();
+            rocket.AddComponent<SpriteRenderer>();
         }
         rocketPrefab.AddComponent<nukeScript>().rocketThrust = 300f;
         bgRocketPrefab.AddComponent<bgNukeScript>().rocketSpeed = 300f;
+        brokenKimPrefab.AddComponent<SpriteRenderer>();
         brokenKimPrefab.AddComponent<explosionDestroyer>();
     }
 
@@ -58,8 +60,8 @@ public static class scenes
                 obj("tutorialManager").AddComponent<tutorialScene2Manager>();
                 image("homeButton");
                 image("nextButton");
-                obj("bottleSpawner", y: 60).AddComponent<speedBottleTutorialSpawner>().speedBottlePrefab = speedBottle();
-                trigger(obj("ground", y: -70, tag: "ground"));
+                obj("bottleSpawner", y: 6).AddComponent<speedBottleTutorialSpawner>().speedBottlePrefab = speedBottle();
+                trigger(obj("ground", y: -5, tag: "ground"));
                 break;
             default:
                 throw new ArgumentException("no scene named " + name);
@@ -75,24 +77,24 @@ public static class scenes
         image("resetHighScoreButton");
         image("instagramSocialButton");
         image("tutorialLoaderButton");
-        obj("title", y: 30).AddComponent<playerMovement>();
+        sprite("title", y: 3).AddComponent<playerMovement>();
 
-        GameObject kim = obj("demoKim", y: -60);
+        GameObject kim = obj("demoKim", y: -4);
         demolerpMove demo = kim.AddComponent<demolerpMove>();
-        demo.mainSprite = obj("mainSprite", kim);
-        demo.movingLeftSprite = obj("movingLeftSprite", kim);
-        demo.movingRightSprite = obj("movingRightSprite", kim);
-        demo.movingLeftGhost = obj("movingLeftGhost", kim);
-        demo.movingRightGhost = obj("movingRightGhost", kim);
+        demo.mainSprite = sprite("mainSprite", kim);
+        demo.movingLeftSprite = sprite("movingLeftSprite", kim);
+        demo.movingRightSprite = sprite("movingRightSprite", kim);
+        demo.movingLeftGhost = sprite("movingLeftGhost", kim);
+        demo.movingRightGhost = sprite("movingRightGhost", kim);
         demo.movingLeftDust = obj("movingLeftDust", kim).AddComponent<ParticleSystem>();
         demo.movingRightDust = obj("movingRightDust", kim).AddComponent<ParticleSystem>();
 
         obj("bgSpawner").AddComponent<bgSpawnerScript>().bgRocketPrefab = bgRocketPrefab;
-        for (int x = -40; x <= 40; x += 20)
+        for (int x = -4; x <= 4; x += 2)
         {
-            obj("bgSpawnpoint", x: x, y: -90, tag: "bgSpawnpoint");
+            obj("bgSpawnpoint", x: x, y: -10, tag: "bgSpawnpoint");
         }
-        GameObject despawn = obj("despawner", y: 90);
+        GameObject despawn = obj("despawner", y: 10);
         trigger(despawn);
         despawn.AddComponent<despawner>();
     }
@@ -100,30 +102,30 @@ public static class scenes
     static void game()
     {
         //Kim steps between x -2 and 2; the bumpers stand one unit beyond
-        GameObject kim = obj("Kim", y: -60, tag: "Player");
+        GameObject kim = obj("Kim", y: -4, tag: "Player");
         kim.AddComponent<BoxCollider2D>();
         kim.AddComponent<Rigidbody2D>().gravityScale = 0f;
         lerpMove move = kim.AddComponent<lerpMove>();
         move.lerpTime = 0.25f;
         move.superSpeedLerpTime = 0.15f;
-        move.baseSprite = obj("baseSprite", kim);
-        move.playerSpriteRenderer = move.baseSprite.AddComponent<SpriteRenderer>();
-        move.movingRightSprite = obj("movingRightSprite", kim);
-        move.movingLeftSprite = obj("movingLeftSprite", kim);
-        move.rightGhost = obj("rightGhost", kim);
-        move.leftGhost = obj("leftGhost", kim);
+        move.baseSprite = sprite("baseSprite", kim);
+        move.playerSpriteRenderer = move.baseSprite.GetComponent<SpriteRenderer>();
+        move.movingRightSprite = sprite("movingRightSprite", kim);
+        move.movingLeftSprite = sprite("movingLeftSprite", kim);
+        move.rightGhost = sprite("rightGhost", kim);
+        move.leftGhost = sprite("leftGhost", kim);
         move.leftDust = obj("leftDust", kim).AddComponent<ParticleSystem>();
         move.rightDust = obj("rightDust", kim).AddComponent<ParticleSystem>();
         move.spawnPuff = obj("spawnPuff", kim).AddComponent<ParticleSystem>();
         for (int i = 1; i <= 3; i++)
         {
-            GameObject part = obj("bodyPart" + i, kim, tag: "kimBodyPart");
+            GameObject part = sprite("bodyPart" + i, kim, tag: "kimBodyPart");
             part.AddComponent<Rigidbody2D>();
             part.AddComponent<randomForce2d>();
         }
-        trigger(obj("leftBumper", x: -3, y: -60, tag: "leftBumper"));
-        trigger(obj("rightBumper", x: 3, y: -60, tag: "rightBumper"));
-        trigger(obj("ground", y: -70, tag: "ground"));
+        trigger(obj("leftBumper", x: -3, y: -4, tag: "leftBumper"));
+        trigger(obj("rightBumper", x: 3, y: -4, tag: "rightBumper"));
+        trigger(obj("ground", y: -5, tag: "ground"));
 
         GameObject scoreManager = obj("scoreManager");
         scoreManagerScript scores = scoreManager.AddComponent<scoreManagerScript>();
@@ -137,9 +139,9 @@ public static class scenes
         rockets.speedBottlePrefab = speedBottle();
         for (int x = -2; x <= 2; x++)
         {
-            obj("spawnPoint", x: x, y: 80, tag: "spawnPoint");
+            obj("spawnPoint", x: x, y: 10, tag: "spawnPoint");
         }
-        GameObject despawn = obj("despawner", y: -80);
+        GameObject despawn = obj("despawner", y: -8);
         trigger(despawn);
         despawn.AddComponent<despawner>().scoreManager = scoreManager;
 
@@ -200,7 +202,7 @@ public static class scenes
 
     static GameObject speedBottle()
     {
-        GameObject bottle = obj("speedBottle", tag: "speedBottle");
+        GameObject bottle = sprite("speedBottle", tag: "speedBottle");
         bottle.AddComponent<Rigidbody2D>();
         trigger(bottle);
         bottle.AddComponent<speedBottleScript>();
@@ -212,6 +214,13 @@ public static class scenes
         var go = new GameObject(name) { tag = tag };
         go.transform.parent = parent?.transform;
         go.transform.localPosition = new Vector3(x, y, 0);     //a child stands at its parent
+        return go;
+    }
+
+    static GameObject sprite(string name, GameObject parent = null, float y = 0, string tag = "Untagged")
+    {
+        GameObject go = obj(name, parent, 0, y, tag);
+        go.AddComponent<SpriteRenderer>();
         return go;
     }
 

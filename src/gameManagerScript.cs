@@ -136,6 +136,7 @@ public class gameManagerScript : MonoBehaviour
     }
     public void hitPlayer()     //universal hit method called when player fails to clear the next nuke
     {
+        playerHit();        //event being triggered - spawns the broken kim effect in the shatter manager script
         StartCoroutine("hitVibration");     //vibrate effect as well
         // At zero the revive is skipped and checkIfDead ends the game on the next frame.
         livesLeft--;

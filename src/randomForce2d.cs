@@ -23,9 +23,7 @@ public class randomForce2d : MonoBehaviour
     }
     void Start()
     {
-        // Random.Range with ints excludes 4, so case 4 never runs and right gets two chances in
-        // three.
-        switch(Random.Range(1,4))       //add a unique amount of force to each body part, world force is applied at end
+        switch(Random.Range(1,5))       //add a unique amount of force to each body part, world force is applied at end
         {
             case 1:
                 // Applied once in Start, so a piece reused by SetActive gets no new push.
