@@ -83,7 +83,6 @@ namespace UnityEngine
             string name = pendingScene;
             pendingScene = null;
             foreach (GameObject go in Scene.Where(g => g.transform.parent == null)) Object.Destroy(go);
-            routines.Clear();
             loading = true;
             buildScene(name);
             activeScene = name;

@@ -109,6 +109,7 @@ public class gameTests
         Assert.Equal(1, play.find<gameManagerScript>("gameManager").livesLeft);
         Assert.False(lifeIcon.enabled);
         Assert.Equal(3, play.tagged("kimBodyPart").Length);
+        Assert.All(play.tagged("kimBodyPart"), part => Assert.NotEqual(0f, part.GetComponent<Rigidbody2D>().velocity.x));
         Assert.False(kim.GetComponent<BoxCollider2D>().enabled);
         GameObject brokenKim = GameObject.Find("brokenKim");
         Assert.Same(kim.transform, brokenKim.transform.parent);
