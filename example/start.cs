@@ -70,12 +70,12 @@ public static class start
     }
 
     //the first active object with that name or tag
-    static GameObject find(string name) => Engine.Scene.FirstOrDefault(g => g.activeInHierarchy && (g.name == name || g.tag == name));
+    static GameObject find(string name) => Engine.Shown().FirstOrDefault(g => g.name == name || g.tag == name);
 
     //the loaded scene, the text of each shown text, the name of each shown, enabled image, and each shown sprite where it stands
     public static string screen()
     {
-        var shown = Engine.Scene.Where(g => g.activeInHierarchy).ToList();
+        var shown = Engine.Shown().ToList();
         var texts = shown.Select(g => g.GetComponent<TextMeshProUGUI>()?.text).Where(t => t != null).Select(t => "\"" + t + "\"");
         var images = shown.Where(g => g.GetComponent<Image>()?.enabled == true).Select(g => g.name);
         var sprites = shown.Where(g => g.GetComponent<SpriteRenderer>() != null).Select(g => string.Create(CultureInfo.InvariantCulture, $"{g.name} ({g.transform.position.x:0.##}, {g.transform.position.y:0.##})"));

@@ -36,7 +36,7 @@ namespace UnityEngine
         // Builds the objects of the named scene; set by the start's scene code.
         public static Action<string> buildScene;
 
-        public static IEnumerable<GameObject> Scene => scene.ToList();
+        static IEnumerable<GameObject> Scene => scene.ToList();
 
         // A prefab lies outside the scene: it gets no calls and is not found, until a copy is made.
         public static GameObject Prefab(string name) => new GameObject(name, true, false);
@@ -90,7 +90,8 @@ namespace UnityEngine
             foreach (GameObject go in Scene.Where(g => g.activeInHierarchy)) Wake(go);
         }
 
-        internal static IEnumerable<GameObject> Shown() => scene.Where(g => g.activeInHierarchy);
+        // The scene's objects that are active in the hierarchy.
+        public static IEnumerable<GameObject> Shown() => scene.Where(g => g.activeInHierarchy);
 
         internal static void Wake(GameObject go)
         {
