@@ -46,14 +46,14 @@ public class bgSpawnerScript : MonoBehaviour
         {
             if (index > 3)
             {
-                // On a repeat, index above 3 picks only lower points; otherwise index + 1 allows
-                // the same point again.
-                currentPoint = bgSpawnPoints[Random.Range(0, index)];
+                // On a repeat, index above 3 picks only lower points, otherwise only higher ones.
+                lastIndex = Random.Range(0, index);
             }
             else
             {
-                currentPoint = bgSpawnPoints[Random.Range(0, index + 1)];
+                lastIndex = Random.Range(index + 1, bgSpawnPoints.Length);
             }
+            currentPoint = bgSpawnPoints[lastIndex];
         }
     }
     //updated on a fixed framerate for consistent spawning

@@ -96,7 +96,7 @@ public class demolerpMove : MonoBehaviour {
 
         //rounds the x point because of weird UV Map rendering when Kim was running which looked very odd, this was
         //a simple solution
-        Mathf.Round (endPos.x); 
+        endPos.x = Mathf.Round (endPos.x); 
 
         //ten millisecond vibration because it feels like a tap or a very short pause.
 		Vibration.Vibrate (10); 
@@ -118,7 +118,7 @@ public class demolerpMove : MonoBehaviour {
 
         //rounds the x point because of weird UV Map rendering when Kim was running which looked very odd, this was
         //a simple solution
-        Mathf.Round (endPos.x); 
+        endPos.x = Mathf.Round (endPos.x); 
 
         //ten millisecond vibration because it feels like a tap or a very short pause.
 		Vibration.Vibrate (10); 

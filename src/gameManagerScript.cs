@@ -71,9 +71,8 @@ public class gameManagerScript : MonoBehaviour
         scoreManagerScript.thirdMileStone += addThirdLife;
 
         lerpMove.hitSuperSpeed += setHasSuperSpeedBool;
-        // Both pickup and use flip the same toggle, so the button shows after a pickup and hides
-        // after a use; two pickups in a row hide it.
-        lerpMove.usedSuperSpeed += setHasSuperSpeedBool;
+        // A pickup shows the button and a use hides it.
+        lerpMove.usedSuperSpeed += clearHasSuperSpeedBool;
     }
      private void OnDisable()
     {
@@ -82,7 +81,7 @@ public class gameManagerScript : MonoBehaviour
         scoreManagerScript.thirdMileStone -= addThirdLife;
 
         lerpMove.hitSuperSpeed -= setHasSuperSpeedBool;
-        lerpMove.usedSuperSpeed -= setHasSuperSpeedBool;
+        lerpMove.usedSuperSpeed -= clearHasSuperSpeedBool;
     }
     private void Awake()
     {
@@ -114,9 +113,9 @@ public class gameManagerScript : MonoBehaviour
     }
     void checkIfDead()  //main function to trigger end game
     {
-        // Checked every frame, so playerHasDied and setDeathConditions run each frame while lives
-        // are zero.
-        if(livesLeft == 0)
+        // Checked every frame, so playerHasDied and setDeathConditions run each frame while no
+        // lives are left; two hits in one frame can take lives below zero.
+        if(livesLeft <= 0)
         {
             // Throws NullReferenceException if no handler is subscribed, such as when no score
             // manager is enabled.
@@ -210,9 +209,11 @@ public class gameManagerScript : MonoBehaviour
     }
     void setHasSuperSpeedBool()     //ui icon shows if player has super speed button
     {
-        // A toggle, not a set, so the button state depends on events arriving in pickup then use
-        // order.
-        hasSuperSpeed = !hasSuperSpeed;
+        hasSuperSpeed = true;
+    }
+    void clearHasSuperSpeedBool()   //ui icon hides once the super speed is used
+    {
+        hasSuperSpeed = false;
     }
 
 

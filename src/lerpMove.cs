@@ -132,21 +132,20 @@ public class lerpMove : MonoBehaviour
     }
     void checkForInput()    //checks for all inputs
     {
-        // Left and right are separate ifs, so pressing both in one frame starts both coroutines
-        // against the same startPos and endPos fields, and the later endPos wins.
+        // Left wins when both are pressed in one frame, so only one step coroutine starts.
         if (Input.GetKeyDown(KeyCode.A) || CrossPlatformInputManager.GetButtonDown("leftButton"))
         {
             am.Play("movementSwoosh");
             moveLeft();
             Debug.Log("moving left");
         }
-        if (Input.GetKeyDown(KeyCode.D) || CrossPlatformInputManager.GetButtonDown("rightButton"))
+        else if (Input.GetKeyDown(KeyCode.D) || CrossPlatformInputManager.GetButtonDown("rightButton"))
         {
             am.Play("movementSwoosh");
             moveRight();
             Debug.Log("moving right");
         }
-        if (Input.GetKeyDown(KeyCode.S) || CrossPlatformInputManager.GetButtonDown("superSpeedButton"))
+        if ((Input.GetKeyDown(KeyCode.S) || CrossPlatformInputManager.GetButtonDown("superSpeedButton")) && gmScript.hasSuperSpeed)     //only once a speed bottle is picked up
         {
             Debug.Log("speed button pressed");
             // Setting superSpeedEnabled here starts the 10 second timer on the next idle frame in
@@ -164,10 +163,9 @@ public class lerpMove : MonoBehaviour
     {
         rightDust.Play();
         startPos = transform.position;
-        // With moveDistance 1 from x 2, endPos.x is 3; the target is relative to the current
-        // position, not snapped to a grid.
+        // With moveDistance 1 from x 2, endPos.x is 1; the target is snapped to a whole x.
         endPos = transform.position + Vector3.left * moveDistance;
-        float fixedEndPos = Mathf.Round(endPos.x);
+        endPos.x = Mathf.Round(endPos.x);
         Vibration.Vibrate(10);      //vibration lib
         // Resetting to zero makes the new step run its full lerpTime.
         currentLerpTime = 0;
@@ -179,7 +177,7 @@ public class lerpMove : MonoBehaviour
         leftDust.Play();
         startPos = transform.position;
         endPos = transform.position + Vector3.right * moveDistance;
-        float fixedEndPos = Mathf.Round(endPos.x);
+        endPos.x = Mathf.Round(endPos.x);
         Vibration.Vibrate(10);
         currentLerpTime = 0;
         StartCoroutine("lerpRight");
@@ -194,7 +192,7 @@ public class lerpMove : MonoBehaviour
                 // the current position.
                 endPos = startPos;
                 startPos = transform.position;
-                float fixedEndPos = Mathf.Round(endPos.x);
+                endPos.x = Mathf.Round(endPos.x);
                
                 currentLerpTime = 0;
                 // The old lerp coroutine is not stopped, so both keep writing the position until
@@ -204,7 +202,7 @@ public class lerpMove : MonoBehaviour
             case("rightBumper"):
                 endPos = startPos;
                 startPos = transform.position;
-                fixedEndPos = Mathf.Round(endPos.x);
+                endPos.x = Mathf.Round(endPos.x);
                 currentLerpTime = 0;
                 StartCoroutine("lerpLeft");
                 break;

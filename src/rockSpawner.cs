@@ -116,13 +116,14 @@ public class rockSpawner : MonoBehaviour {
 			currentPoint = spawnPoints [index]; //pick a new one
 			lastIndex = index; //assign that new spawn point to the spawn location
 		} else if(index == lastIndex){ //if index is the same as the last element
-			// For a repeated index above 3 the pick excludes it. Otherwise the pick can land on
-			// the same point again. lastIndex is left unchanged in this branch.
+			// A repeated index above 3 picks a lower point, otherwise a higher one, so the same
+			// point never comes twice in a row.
 			if (index > 3) { //if the index is above 3
-				currentPoint = spawnPoints [Random.Range (0, index)]; //pick a new spawn element from 0 to current index
+				lastIndex = Random.Range (0, index); //pick a new spawn element from 0 to current index
 			} else { //otherwise
-				currentPoint = spawnPoints [Random.Range (0, index + 1)]; //pick a spawn point from 0 up to and including the current index.
+				lastIndex = Random.Range (index + 1, spawnPoints.Length); //pick a spawn point above the current index.
 			}
+			currentPoint = spawnPoints [lastIndex]; //use the new spawn point and remember it as the last one
 		}
 
 	} //endpickrandomspawn

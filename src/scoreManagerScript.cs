@@ -41,9 +41,9 @@ public class scoreManagerScript : MonoBehaviour
     }
     void checkScore()       //method to check if milestone has been reached, if so, go update the lives count with powerups
     {
-        // Exact equality on a float score: it works because the score only grows by whole steps of
-        // 10, so a target that is not a multiple of 10 is never met.
-        if (myScore == firstTargetValue)
+        // The score grows by steps of 10, so a target that is not a multiple of 10 is met by the
+        // first score past it.
+        if (myScore >= firstTargetValue)
         {
             if(!firstMileStoneReached)
             {
@@ -54,7 +54,11 @@ public class scoreManagerScript : MonoBehaviour
             }
            
         }
-        if (myScore == secondTargetValue)
+        else
+        {
+            firstMileStoneReached = false;       //the target has moved past the score, so it can be reached again
+        }
+        if (myScore >= secondTargetValue)
         {
            if(!secondMileStoneReached)
             {
@@ -64,7 +68,11 @@ public class scoreManagerScript : MonoBehaviour
             }
            
         }
-        if (myScore == thirdTargetValue)
+        else
+        {
+            secondMileStoneReached = false;
+        }
+        if (myScore >= thirdTargetValue)
         {
             if(!thirdMileStoneReached)
             {
@@ -73,6 +81,10 @@ public class scoreManagerScript : MonoBehaviour
                 thirdTargetValue = secondTargetValue + addRandomPowerupInterval();
             }
            
+        }
+        else
+        {
+            thirdMileStoneReached = false;
         }
     }
 

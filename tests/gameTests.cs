@@ -51,6 +51,11 @@ public class gameTests
         play.load("game scene");
         rockSpawner spawner = play.find<rockSpawner>("rocketSpawner");
         Rigidbody2D bottle = spawner.speedBottlePrefab.GetComponent<Rigidbody2D>();
+        lerpMove move = play.find<lerpMove>("Kim");
+        Assert.DoesNotContain("sound activateSpeedSound", play.run("S", "wait 0.1"));     //no bottle picked up yet
+        Assert.False(move.superSpeedEnabled);
+        Assert.True(spawner.canSpawnPowerups);
+        Assert.Null(GameObject.Find("superSpeedButton"));
         play.run("wait 40", "touch speedBottle ground");
         Assert.Equal(0f, bottle.velocity.y);
         Assert.Equal(0f, bottle.gravityScale);
@@ -66,7 +71,6 @@ public class gameTests
         Assert.InRange(spawner.powerUpInterval, spawner.intervalCounter + 31, spawner.intervalCounter + 98);
         play.run("wait 0.1", "D", "wait 0.15");
         Assert.Equal(1f, kimX);
-        lerpMove move = play.find<lerpMove>("Kim");
         play.run("wait 10");
         Assert.Equal(move.standardLerpTime, move.lerpTime);
     }
@@ -91,6 +95,11 @@ public class gameTests
         Assert.Equal(2, play.find<gameManagerScript>("gameManager").livesLeft);
         Assert.True(play.find<Image>("lifeIcon1").enabled);
         Assert.InRange(scores.firstTargetValue, 155, 174);
+
+        //100 and 150 give two more, then the moved first target one more
+        play.run("wait 10");
+        play.run(Enumerable.Repeat("touch rocket despawner", 13).ToArray());
+        Assert.True(play.find<gameManagerScript>("gameManager").livesLeft >= 5);
     }
 
     [Fact]
@@ -139,6 +148,16 @@ public class gameTests
         play.load("game scene");
         play.run("wait 3", "touch rocket despawner", "touch rocket Kim", "wait 0.1");
         Assert.StartsWith("game scene | \"your score: 10\" \"high score: 30\"", start.screen());
+
+        //two rockets reach Kim in one physics step on the last life
+        play.load("game scene");
+        play.run("wait 4");
+        foreach (GameObject rocket in play.tagged("rocket").Take(2))
+        {
+            GameObject.Find("Kim").SendMessage("OnCollisionEnter2D", new Collision2D { collider = rocket.GetComponent<Collider2D>() });
+        }
+        play.run("wait 0.1");
+        Assert.StartsWith("game scene | \"your score: 0\"", start.screen());
     }
 
     [Fact]
