@@ -33,7 +33,7 @@ public class despawner : MonoBehaviour
         // Off during revive and after death, so rockets passing then give no points.
         if (isTrackingScore == true)
         {
-            // Each rocket adds 10, which keeps scores on multiples of 10 for the milestone checks.
+            // Each rocket adds 10.
             scoreManager.GetComponent<scoreManagerScript>().myScore += 10;
         }
         else if(isTrackingScore == false)

@@ -98,9 +98,7 @@ public class scoreManagerScript : MonoBehaviour
     }
     public int addRandomPowerupInterval()       //computes a random interval for updating the next targetvalue for powerup
     {
-        int arbitraty = new int();
         // The int overload excludes the upper bound, so the interval is 5 to 24.
-        arbitraty = Random.Range(5,25);
-        return arbitraty;
+        return Random.Range(5,25);
     }
 }
